@@ -44,6 +44,14 @@ public class AntStats
         return s;
     }
 
+    /// <summary>
+    /// Stat is a struct, so the copy's stats are its own, multiplier flags included.
+    /// </summary>
+    public AntStats Copy()
+    {
+        return new AntStats { Health = Health, Damage = Damage, Speed = Speed };
+    }
+
     public void ReduceHealth(double amount) 
     { 
         // Nothing clamps the result, so health can go below zero.

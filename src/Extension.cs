@@ -15,4 +15,9 @@ public class Extension
         Cost = cost;
         Stats = stats;
     }
+
+    public Extension Copy()
+    {
+        return new Extension(Name, ID, Cost, Stats.Copy());
+    }
 }

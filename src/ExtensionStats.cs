@@ -40,6 +40,11 @@ public class ExtensionStats
 
         return s;
     }
+    public ExtensionStats Copy()
+    {
+        return new ExtensionStats { Health = Health, Damage = Damage };
+    }
+
     public void ReduceHealth(double amount)
     {
         // Nothing clamps the result, so health can go below zero.

@@ -22,4 +22,12 @@ public class Module
         Cost = cost;
         Stats = stats;
     }
+
+    /// <summary>
+    /// A copy that shares nothing a caller could change with this one.
+    /// </summary>
+    public Module Copy()
+    {
+        return new Module(Name, ID, new List<string>(ConflictIDs), Cost, Stats.Copy());
+    }
 }
