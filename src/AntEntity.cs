@@ -45,6 +45,7 @@ public class AntEntity : Entity
 
 	public void RemoveModule(string moduleid)
     {
+		ModuleIDs.Remove(moduleid);
 	}
 
 

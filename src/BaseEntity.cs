@@ -18,7 +18,6 @@ public class BaseEntity : MonoBehaviour
 	{
 		ExtensionStats extstats = new ExtensionStats();
 
-		// ExtensionIDs is never assigned here, so it is null until something sets it.
 		ExtensionIDs.Select(e => Data.GetExtension(e)).ToList().ForEach(e =>
 		{
 			extstats = extstats.ApplyStats(e.Stats);
@@ -35,10 +34,12 @@ public class BaseEntity : MonoBehaviour
 
 	public void AddExtension(string extensionid)
 	{
+		ExtensionIDs.Add(extensionid);
 	}
 
 	public void RemoveExtension(string extensionid)
 	{
+		ExtensionIDs.Remove(extensionid);
 	}
 
 
@@ -46,7 +47,10 @@ public class BaseEntity : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
     {
-        
+        // The base has no stats of its own, so BaseStats starts at zero.
+        ExtensionIDs = new List<string>();
+        BaseStats = new ExtensionStats();
+        Stats = new ExtensionStats();
     }
 
     // Update is called once per frame

@@ -17,7 +17,7 @@ public class EnemyAITest : MonoBehaviour
 
     [SerializeField] private float noticeRangeRadius;
     [SerializeField] private float attackRangeRadius;
-    private List<string> TargetTags = new List<string>();
+    [SerializeField] private List<string> TargetTags = new List<string>();
     public GameObject shootpoint;
 
     public TMP_Text healthtext;
@@ -47,6 +47,7 @@ public class EnemyAITest : MonoBehaviour
         Target = targets[UnityEngine.Random.Range(0, 2)];
 
         rb = GetComponent<Rigidbody>();
+        enemyStats = new AntStats(Health, damage, Speed);
 
         DefaultTarget = Target;
 
@@ -86,8 +87,6 @@ public class EnemyAITest : MonoBehaviour
             // Check for new target
             if (!targetInNoticeRange)
             {
-                // TargetTags is never filled here, so this filter matches nothing unless tags are
-                // added.
                 var TargetsNear = Physics.OverlapSphere(this.transform.position, noticeRangeRadius).Where(t =>
                     TargetTags.Any(tt => tt == t.tag)
                     && t != Target).ToList();
@@ -95,8 +94,8 @@ public class EnemyAITest : MonoBehaviour
                 if (TargetsNear.Count > 0)
                 {
                     GameObject newTarget;
-                    // OrderBy returns a new sequence; TargetsNear itself keeps its original order.
-                    TargetsNear.OrderBy(c => (c.transform.position - this.transform.position).sqrMagnitude);
+                    // The nearest noticed target wins.
+                    TargetsNear = TargetsNear.OrderBy(c => (c.transform.position - this.transform.position).sqrMagnitude).ToList();
                     newTarget = TargetsNear[0].gameObject;
                     Target = newTarget;
 

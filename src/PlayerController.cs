@@ -23,7 +23,7 @@ public class PlayerController : MonoBehaviour
     [SerializeField] private GameObject bullet;
     [SerializeField] private GameObject closeCombat;
 
-    private Transform shootPoint;
+    [SerializeField] private Transform shootPoint;
 
     private Rigidbody rb;
 
@@ -90,7 +90,7 @@ public class PlayerController : MonoBehaviour
             other.gameObject.SetActive(false);
         }
 
-        if (other.gameObject.tag == "Bullet")
+        if (other.gameObject.tag == "EnemyBullet")
         {
             
 

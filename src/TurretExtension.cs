@@ -21,9 +21,9 @@ public class TurretExtension : MonoBehaviour
 
     void Update()
     {
-        // Uses target.position as a direction rather than the offset from the turret; target must
-        // be set before the first Update.
-        Vector3 targetDirection = Vector3.RotateTowards(transform.forward, target.position, 90f, 5f);
+        // Turns toward the target's offset from the turret; target must be set before the first
+        // Update.
+        Vector3 targetDirection = Vector3.RotateTowards(transform.forward, target.position - transform.position, 90f, 5f);
         shootPoint.transform.rotation = Quaternion.LookRotation(targetDirection);
     }
 

@@ -90,9 +90,9 @@ public class WaveSpawner : MonoBehaviour
         // Wave 0 has budget 0; wave 3 has 30.
         waveValue = currWave * 10;
         GenerateEnemies();
-        // Integer division: a duration of 10 with 4 enemies gives 2. An empty list divides by
-        // zero.
-        spawnInterval = waveDuration / enemiesToSpawn.Count; //calculate the interval between enemies by duration/
+        // Integer division: a duration of 10 with 4 enemies gives 2. An empty wave has no interval.
+        if (enemiesToSpawn.Count > 0)
+            spawnInterval = waveDuration / enemiesToSpawn.Count; //calculate the interval between enemies by duration/
         waveTimer = waveDuration;
     }
 
