@@ -20,6 +20,11 @@ namespace UnityEngine
         public float mass = 1;
         public bool useGravity = true;
 
+        /// <summary>
+        /// The share of its velocity that the body loses each second, as on a rough floor.
+        /// </summary>
+        public float drag;
+
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (mode == ForceMode.Force)
@@ -216,6 +221,7 @@ namespace UnityEngine
             {
                 if (rb.useGravity)
                     rb.velocity += new Vector3(0, -9.81f, 0) * Time.fixedDeltaTime;
+                rb.velocity *= Math.Max(0, 1 - rb.drag * Time.fixedDeltaTime);
                 rb.transform.position += rb.velocity * Time.fixedDeltaTime;
             }
 
