@@ -13,16 +13,24 @@ public class StatsTests
     }
 
     [Fact]
-    public void ModuleStatsAddToTheAntsBaseAndDataHandsOutCopies()
+    public void ModulesAndExtensionsAddToTheTotalsAndComeOffAgain()
     {
         EmptyScene();
-        AntEntity ant = new GameObject("ant").AddComponent<AntEntity>();
+        GameObject holder = new GameObject("ant");
+        AntEntity ant = holder.AddComponent<AntEntity>();
+        BaseEntity baseEntity = holder.AddComponent<BaseEntity>();
         Host.Step();
         ant.AddModule("111");
         ant.AddModule("222");
+        baseEntity.AddExtension("test_module");
 
         AntStats total = ant.GetTotalStats();
         Assert.Equal((7.0, 22.0, 12.0), (total.Health.Value, total.Damage.Value, total.Speed.Value));
+        Assert.Equal((1.0, 1.0), (baseEntity.GetTotalStats().Health.Value, baseEntity.GetTotalStats().Damage.Value));
+        ant.RemoveModule("111");
+        baseEntity.RemoveExtension("test_module");
+        Assert.Equal(4, ant.GetTotalStats().Health.Value);
+        Assert.Equal(0, baseEntity.GetTotalStats().Health.Value);
         Assert.Equal(6, new Stat(2, true).ApplyStat(new Stat(3)).Value);
         Assert.Equal(5, new Stat(2).ApplyStat(new Stat(3)).Value);
 
