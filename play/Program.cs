@@ -79,8 +79,8 @@ public static class Program
     }
 
     /// <summary>
-    /// The screen: open panels, buttons, labels, the characters shown, and where the player, the
-    /// base and the enemies are.
+    /// The screen: open panels, buttons, labels, the characters shown, bullets, pick-ups, where the
+    /// player, the base, the enemies and the camera are, and the NFT board's image.
     /// </summary>
     public static string Show()
     {
@@ -88,7 +88,7 @@ public static class Program
         o.WriteLine($"scene {UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex}, frame {Time.frameCount}, time scale {Time.timeScale}");
         o.WriteLine("panels: " + string.Join(", ", Scenes.Panels.Where(p => p != null && p.activeInHierarchy).Select(p => p.name)));
         o.WriteLine("buttons: " + string.Join(", ", Host.Live().Where(g => g.GetComponent<Button>() != null).Select(g => g.name)));
-        foreach (GameObject g in Host.Live().Where(g => g.GetComponent<TMP_Text>() != null))
+        foreach (GameObject g in Host.Live().Where(g => g.GetComponent<TMP_Text>() != null && g.transform.parent?.gameObject.tag != "Enemy"))
             o.WriteLine($"label {g.name}: {g.GetComponent<TMP_Text>().text?.Replace("\n", " ")}");
         CharacterSelection selection = UnityEngine.Object.FindObjectOfType<CharacterSelection>();
         if (selection != null)
@@ -101,6 +101,14 @@ public static class Program
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
             o.WriteLine($"player at {player.transform.position} facing {player.transform.forward}, aiming {player.GetComponent<Shootin>().shootpoint.forward}");
+        BaseController baseController = UnityEngine.Object.FindObjectOfType<BaseController>();
+        if (baseController != null)
+            o.WriteLine($"base at {baseController.transform.position}");
+        foreach (EnemyAITest enemy in Host.Live().Select(g => g.GetComponent<EnemyAITest>()).Where(e => e != null))
+            o.WriteLine($"enemy {enemy.gameObject.name} at {enemy.transform.position} {enemy.healthtext.text}, after {enemy.Target?.name}");
+        ImportNFTIPFS board = UnityEngine.Object.FindObjectOfType<ImportNFTIPFS>();
+        if (board != null)
+            o.WriteLine("NFT board: " + (board.GetComponent<MeshRenderer>().material.mainTexture is Texture2D image ? $"an image of {image.bytes.Length} bytes" : "no image"));
         if (Camera.main != null)
             o.WriteLine($"camera at {Camera.main.transform.position}");
         return o.ToString();

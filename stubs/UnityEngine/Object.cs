@@ -59,7 +59,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Host.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Host.Active().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
         }
     }
 
@@ -94,6 +94,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            Host.changes++;
             self = value;
         }
 
@@ -107,6 +108,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
+            Host.changes++;
             return c;
         }
 
@@ -117,7 +119,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            return Host.Live().FirstOrDefault(g => g.tag == tag);
+            return Host.Active().FirstOrDefault(g => g.tag == tag);
         }
     }
 
@@ -197,6 +199,7 @@ namespace UnityEngine
             get { return parentTransform; }
             set
             {
+                Host.changes++;
                 parentTransform?.children.Remove(this);
                 parentTransform = value;
                 value?.children.Add(this);

@@ -164,6 +164,8 @@ namespace UnityEngine
     public static class Physics
     {
         private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        private static List<Collider> colliders = new List<Collider>();
+        private static int collidersAt = -1;
 
         internal static void Clear()
         {
@@ -172,7 +174,12 @@ namespace UnityEngine
 
         private static List<Collider> Colliders()
         {
-            return Host.Live().SelectMany(g => g.components).OfType<Collider>().ToList();
+            if (collidersAt != Host.changes)
+            {
+                colliders = Host.Live().SelectMany(g => g.components).OfType<Collider>().ToList();
+                collidersAt = Host.changes;
+            }
+            return colliders;
         }
 
         /// <summary>
