@@ -9,12 +9,12 @@ using Xunit;
 /// </summary>
 public class PlayTests
 {
-    public static string Do(params string[] commands)
+    internal static string Do(params string[] commands)
     {
         return string.Concat(commands.Select(Program.Run));
     }
 
-    public static void StartScene(int index)
+    internal static void StartScene(int index)
     {
         Time.timeScale = 1;
         Host.QuitRequested = false;
@@ -23,24 +23,24 @@ public class PlayTests
         Host.Load(index);
     }
 
-    public static GameObject StartGame(string style)
+    internal static GameObject StartGame(string style)
     {
         StartScene(1);
         Do("wait 2", "click " + style, "wait 1");
         return GameObject.FindGameObjectWithTag("Player");
     }
 
-    public static T Find<T>() where T : Object
+    internal static T Find<T>() where T : Object
     {
         return Object.FindObjectOfType<T>();
     }
 
-    public static string Label(string name)
+    internal static string Label(string name)
     {
         return Host.Live().Single(g => g.name == name).GetComponent<TMP_Text>().text;
     }
 
-    public static int Count(string name)
+    internal static int Count(string name)
     {
         return Host.Live().Count(g => g.name == name);
     }

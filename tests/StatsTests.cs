@@ -5,7 +5,7 @@ using Xunit;
 
 public class StatsTests
 {
-    public static void EmptyScene()
+    internal static void EmptyScene()
     {
         Time.timeScale = 1;
         Host.Register(99, () => { });
