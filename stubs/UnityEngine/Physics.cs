@@ -164,8 +164,8 @@ namespace UnityEngine
     public static class Physics
     {
         private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-        private static List<Collider> colliders = new List<Collider>();
-        private static int collidersAt = -1;
+        private static List<Collider> inPlay = new List<Collider>();
+        private static int inPlayAt = -1;
 
         internal static void Clear()
         {
@@ -174,12 +174,12 @@ namespace UnityEngine
 
         private static List<Collider> Colliders()
         {
-            if (collidersAt != Host.changes)
+            if (inPlayAt != Host.changes)
             {
-                colliders = Host.Live().SelectMany(g => g.components).OfType<Collider>().ToList();
-                collidersAt = Host.changes;
+                inPlay = Host.Live().SelectMany(g => g.components).OfType<Collider>().ToList();
+                inPlayAt = Host.changes;
             }
-            return colliders;
+            return inPlay;
         }
 
         /// <summary>
