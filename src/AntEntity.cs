@@ -10,7 +10,7 @@ public class AntEntity : Entity
     public AntStats EnemyStats;
 	public AntStats Stats { get; private set; }
 	public AntStats BaseStats { get; private set; }
-    [SerializeField] private List<string> ModuleIDs { get; set; }
+    [field: SerializeField] private List<string> ModuleIDs { get; set; }
 
     public List<AntStats> Effects { get; private set; }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 
-[SerializeField]
+[Serializable]
 public class ShopManager : MonoBehaviour
 {
     /// <summary>

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Class)]
+    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
     }
