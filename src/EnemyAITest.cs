@@ -74,6 +74,10 @@ public class EnemyAITest : MonoBehaviour
 
     public void FixedUpdate()
     {
+        // A destroyed target leaves the one still standing, if any.
+        if (Target == null)
+            Target = DefaultTarget = targets.Find(t => t != null) ?? Target;
+
         // Notice range only counts for targets other than the default, so the default target is
         // never kept by proximity.
         bool targetInNoticeRange = (Target.transform.position - transform.position).magnitude <= noticeRangeRadius && Target != DefaultTarget;
@@ -89,7 +93,7 @@ public class EnemyAITest : MonoBehaviour
             {
                 var TargetsNear = Physics.OverlapSphere(this.transform.position, noticeRangeRadius).Where(t =>
                     TargetTags.Any(tt => tt == t.tag)
-                    && t != Target).ToList();
+                    && t.gameObject != Target).ToList();
 
                 if (TargetsNear.Count > 0)
                 {

@@ -24,6 +24,7 @@ public class ImportNFTIPFS : MonoBehaviour
             Debug.Log(request.error);
         else
             gameObject.GetComponent<MeshRenderer>().material.mainTexture = ((DownloadHandlerTexture)request.downloadHandler).texture;
+        request.Dispose();
     }
 
 }

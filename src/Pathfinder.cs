@@ -78,8 +78,9 @@ public class Pathfinder
         while (true)
         {
             iterCount++;
-            // After 2000 expansions, returns just the start node so callers still get a position.
-            if (iterCount > 2000) // Fail condition
+            // After 2000 expansions, or when no open cell is left, returns just the start node so
+            // callers still get a position.
+            if (iterCount > 2000 || OpenedNodes.Count == 0) // Fail condition
                 return new List<Node> { FirstNode };
 
 

@@ -42,7 +42,7 @@ public class ResourcesShop : MonoBehaviour
     public void BuyWood()
     {
         {
-            if (player.GetComponent<PlayerController>().ResourceAmount > 0)
+            if (player.GetComponent<PlayerController>().ResourceAmount >= 1)
             {
                 wood = wood + 3;
                 player.GetComponent<PlayerController>().ResourceAmount = player.GetComponent<PlayerController>().ResourceAmount - 1;
@@ -56,7 +56,7 @@ public class ResourcesShop : MonoBehaviour
     public void BuyStone()
     {
         {
-            if (player.GetComponent<PlayerController>().ResourceAmount > 1)
+            if (player.GetComponent<PlayerController>().ResourceAmount >= 2)
             {
                 stone = stone + 2;
                 player.GetComponent<PlayerController>().ResourceAmount = player.GetComponent<PlayerController>().ResourceAmount - 2;
@@ -70,7 +70,7 @@ public class ResourcesShop : MonoBehaviour
     public void BuyDiamonds()
     {
         {
-            if (player.GetComponent<PlayerController>().ResourceAmount > 2)
+            if (player.GetComponent<PlayerController>().ResourceAmount >= 3)
             {
                 diamonds = diamonds + 1;
                 player.GetComponent<PlayerController>().ResourceAmount = player.GetComponent<PlayerController>().ResourceAmount - 3;

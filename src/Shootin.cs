@@ -133,6 +133,7 @@ public class Shootin : MonoBehaviour
                 Debug.Log("Should work");
                 // Shows the laser for 5 seconds, then waits timeBetweenShots before setting
                 // canShoot.
+                canShoot = false;
                 StartCoroutine(LaserMethod());
                 if (updatedlaser)
                 {

@@ -33,8 +33,11 @@ public class Shop : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any collider leaving the trigger closes the menu, not only the player.
-        shopMenu.SetActive(false);
+        // Only the player leaving the trigger closes the menu.
+        if (other.gameObject.tag == "Player")
+        {
+            shopMenu.SetActive(false);
+        }
     }
 
 }

@@ -55,9 +55,9 @@ public class ShopButtonScript : MonoBehaviour
         if (wood >= woodcost && stone >= stonecost && diamonds >= diamondcost)
         {
 
-            // The position is the player's position scaled from the world origin, so a player at
-            // (10,0,0) spawns the module at (11,0,0).
-            var b = Instantiate(module, player.transform.position * 1.1f, Quaternion.identity);
+            // The module spawns 1.1 in front of the player, so a player at (10,0,0) facing +x
+            // spawns it at (11.1,0,0).
+            var b = Instantiate(module, player.transform.position + player.transform.forward * 1.1f, Quaternion.identity);
             // Removes the "(Clone)" suffix so PlayerController can pass this name to AddModule as
             // the module ID.
             b.name = module.name;

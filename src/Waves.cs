@@ -90,9 +90,9 @@ public class WaveSpawner : MonoBehaviour
         // Wave 0 has budget 0; wave 3 has 30.
         waveValue = currWave * 10;
         GenerateEnemies();
-        // Integer division: a duration of 10 with 4 enemies gives 2. An empty wave has no interval.
+        // A duration of 10 with 4 enemies gives 2.5. An empty wave has no interval.
         if (enemiesToSpawn.Count > 0)
-            spawnInterval = waveDuration / enemiesToSpawn.Count; //calculate the interval between enemies by duration/
+            spawnInterval = (float)waveDuration / enemiesToSpawn.Count; //calculate the interval between enemies by duration/
         waveTimer = waveDuration;
     }
 
@@ -100,7 +100,7 @@ public class WaveSpawner : MonoBehaviour
     {
         //create a list of enemies for current wave
         List<GameObject> generatedEnemies = new List<GameObject>();
-        // With a budget of 0, the loop exits on its first pass.
+        // With a budget of 0, or less than every enemy costs, the loop exits.
         while(waveValue > 0 || generatedEnemies.Count < 50)
         {
 
@@ -114,7 +114,7 @@ public class WaveSpawner : MonoBehaviour
                 generatedEnemies.Add(enemies[randEnemyID].enemyPrefab);
                 waveValue -= randEnemyCost;
             }
-            else if(waveValue <= 0)
+            else if(waveValue <= 0 || enemies.TrueForAll(e => e.cost > waveValue))
             {
                 break;
             }

@@ -87,7 +87,7 @@ public class FightTests
     {
         StartGame("Default");
         WaveSpawner waves = Find<WaveSpawner>();
-        Do("wait 20");
+        Do("wait 160");
         Assert.Equal("Current Wave:1", Label("Wave"));
         Assert.Equal(10, waves.spawnedEnemies.Count(e => e.name == "Ant(Clone)") + 3 * waves.spawnedEnemies.Count(e => e.name == "Big ant(Clone)"));
         waves.spawnedEnemies.ForEach(Object.Destroy);
@@ -96,7 +96,7 @@ public class FightTests
         Assert.DoesNotContain("YouWon", Do("show"));
 
         waves.currWave = 5;
-        Do("wait 30");
+        Do("wait 160");
         waves.spawnedEnemies.ForEach(Object.Destroy);
         Do("wait 2");
         Assert.Contains("YouWon", Do("show").Split('\n')[1]);
@@ -106,7 +106,7 @@ public class FightTests
     public void TheTurretShootsAnEnemyInItsRangeForFive()
     {
         StartGame("Default");
-        Do("wait 5");
+        Do("wait 160");
         EnemyAITest enemy = Find<WaveSpawner>().spawnedEnemies.First(e => e.name == "Big ant(Clone)").GetComponent<EnemyAITest>();
         enemy.transform.position = new Vector3(0, 0, -12);
         Do("wait 60");

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The mended rules that need no scene: the turret's aim, the enemy's nearest target and the
-/// empty first wave.
+/// wave's budget.
 /// </summary>
 public class MendTests
 {
@@ -47,7 +47,7 @@ public class MendTests
     }
 
     [Fact]
-    public void AnEmptyFirstWaveMovesOnToTheNext()
+    public void AnEmptyFirstWaveMovesOnToTheNextAndABudgetLeftBelowEveryCostEndsTheWave()
     {
         StatsTests.EmptyScene();
         GameObject ant = new GameObject("ant");
@@ -61,5 +61,9 @@ public class MendTests
         Host.Step();
         Assert.Equal(1, spawner.currWave);
         Assert.Equal(10, spawner.enemiesToSpawn.Count + spawner.spawnedEnemies.Count);
+
+        spawner.enemies[0].cost = 3;
+        Assert.True(System.Threading.Tasks.Task.Run(spawner.GenerateWave).Wait(5000));
+        Assert.Equal(3, spawner.enemiesToSpawn.Count);
     }
 }

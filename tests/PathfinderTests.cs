@@ -6,7 +6,7 @@ using Xunit;
 public class PathfinderTests
 {
     [Fact]
-    public void PathGoesAroundAnObstacleOrGivesTheStartAloneWhenWalledIn()
+    public void PathGoesAroundAnObstacleOrGivesTheStartAloneWhenWalledInOrOut()
     {
         StatsTests.EmptyScene();
         GameObject wall = new GameObject("wall") { tag = "Obstacle" };
@@ -21,6 +21,10 @@ public class PathfinderTests
 
         wall.transform.position = finish;
         wall.GetComponent<BoxCollider>().size = new Vector3(8, 2, 8);
+        path = new Pathfinder().FindPath(start, finish, 2, 3);
+        Assert.Equal(start, Assert.Single(path).Coordinates);
+
+        wall.transform.position = start;
         path = new Pathfinder().FindPath(start, finish, 2, 3);
         Assert.Equal(start, Assert.Single(path).Coordinates);
     }

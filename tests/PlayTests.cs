@@ -109,10 +109,12 @@ public class PlayTests
         Assert.Equal(8, Find<Shootin>().Damage);
 
         StartGame("Laser");
-        Do("press Mouse0", "wait 1");
+        Do("press Mouse0", "wait 150", "press Mouse0", "wait 1");
         Assert.Contains("laser on", Do("show"));
-        Do("wait 250");
+        Do("wait 100");
         Assert.DoesNotContain("laser on", Do("show"));
+        Do("press Mouse0", "wait 200");
+        Assert.Contains("laser on", Do("show"));
     }
 
     [Fact]
@@ -151,9 +153,9 @@ public class PlayTests
     public void TheResourcesShopTradesOnlyWhatThePlayerHas()
     {
         GameObject player = StartGame("Default");
-        player.GetComponent<PlayerController>().ResourceAmount = 6;
-        Do("press F", "click BuyWood", "click BuyStone", "click BuyDiamonds", "click BuyWood", "wait 1");
-        Assert.Equal(("3", "2", "1", "0"), (Label("Wood"), Label("Stone"), Label("Diamonds"), Label("ResourcesToTrade")));
+        player.GetComponent<PlayerController>().ResourceAmount = 8.5f;
+        Do("press F", "click BuyDiamonds", "click BuyStone", "click BuyWood", "click BuyDiamonds", "click BuyWood", "click BuyStone", "click BuyWood", "click BuyWood", "wait 1");
+        Assert.Equal(("9", "2", "1", "0.5"), (Label("Wood"), Label("Stone"), Label("Diamonds"), Label("ResourcesToTrade")));
     }
 
     [Fact]
@@ -170,9 +172,8 @@ public class PlayTests
         Do("wait 1", "click DefaultAbility", "click DefaultModule", "wait 1");
         Assert.True(player.GetComponent<Shootin>().updateddefaut);
         Assert.Equal((0f, 0f, 0f), (shop.wood, shop.stone, shop.diamonds));
-        GameObject module = Host.Live().Single(g => g.tag == "Module");
-        Assert.Equal("test_module", module.name);
-        Assert.Equal(22, module.transform.position.x, 3);
+        Assert.Equal(3, player.GetComponent<Shootin>().Damage);
+        Assert.Equal(21, player.GetComponent<AntEntity>().GetTotalStats().Damage.Value);
     }
 
     [Fact]

@@ -41,7 +41,7 @@ namespace UnityEngine.Networking
     {
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -92,6 +92,13 @@ namespace UnityEngine.Networking
                 error = e.Message;
             }
             return new UnityWebRequestAsyncOperation { isDone = true };
+        }
+
+        /// <summary>
+        /// The answer is read whole in SendWebRequest, so nothing is left to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 
