@@ -97,11 +97,9 @@ public class EnemyAITest : MonoBehaviour
 
                 if (TargetsNear.Count > 0)
                 {
-                    GameObject newTarget;
                     // The nearest noticed target wins.
                     TargetsNear = TargetsNear.OrderBy(c => (c.transform.position - this.transform.position).sqrMagnitude).ToList();
-                    newTarget = TargetsNear[0].gameObject;
-                    Target = newTarget;
+                    Target = TargetsNear[0].gameObject;
 
                 }
                 else

@@ -29,7 +29,7 @@ public class LoadCharacter : MonoBehaviour
         GameObject prefab = characterPrefabs[selectedCharacter];
 
         //Instantiate the character on screen at the location of the transform we set in a game object.
-        GameObject clone = Instantiate(prefab, spawnPoint.position, Quaternion.identity);
+        Instantiate(prefab, spawnPoint.position, Quaternion.identity);
 
         // Change the text object in our scene to match the instanced game object name.
         label.text = prefab.name;

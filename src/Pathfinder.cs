@@ -115,13 +115,13 @@ public class Pathfinder
                 return path;
             }
 
-            foreach (Node node in BestNode.GetNeighbours(step, TotalNodes).ToList()) // Action within all neighbours
+            foreach (Node node in BestNode.GetNeighbours(step, TotalNodes)) // Action within all neighbours
             {
                 if (!ClosedNodes.Contains(node)) // Except closed nodes
                 {
                     // Obstacle cells are closed but never added to TotalNodes, so they can be
                     // rebuilt and tested again later.
-                    if (Physics.OverlapSphere(new Vector3(node.Coordinates.x, node.Coordinates.y, node.Coordinates.z), 3).ToList().Any(c => // Check collider
+                    if (Physics.OverlapSphere(node.Coordinates, 3).Any(c => // Check collider
                      c.tag == "Obstacle"))
                                                     ClosedNodes.Add(node); // Add obstacle nodes to closed list
                     else

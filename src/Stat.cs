@@ -7,8 +7,7 @@ public struct Stat
     public static Stat Get(double val)
     {
 
-        Stat s = new Stat { Value = val };
-        return s;
+        return new Stat { Value = val };
     }
 
     /// <summary>
