@@ -146,9 +146,9 @@ public class EnemyAITest : MonoBehaviour
         if (!alreadyAttacked)
         {
             GameObject inst = Instantiate(bullet, shootpoint.transform.position,Quaternion.identity);
-            Rigidbody Gorb = inst.GetComponent<Rigidbody>();
-            Gorb.AddForce(transform.forward * 40f, ForceMode.Impulse);
-            Gorb.AddForce(transform.up * 10f, ForceMode.Impulse);
+            Rigidbody bulletRb = inst.GetComponent<Rigidbody>();
+            bulletRb.AddForce(transform.forward * 40f, ForceMode.Impulse);
+            bulletRb.AddForce(transform.up * 10f, ForceMode.Impulse);
             
 
             alreadyAttacked = true;
