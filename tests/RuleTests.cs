@@ -3,10 +3,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The mended rules that need no scene: the turret's aim, the enemy's nearest target and the
-/// wave's budget.
+/// Rules that need no scene: the turret's aim, the enemy's nearest target and the wave's
+/// budget.
 /// </summary>
-public class MendTests
+public class RuleTests
 {
     [Fact]
     public void TheTurretAimsAtItsTargetsOffsetFromIt()
